@@ -1,6 +1,6 @@
 using System;
 
-class PixelMask {
+public class PixelMask {
 	private bool[,] pixels;
 	private int width;
 	private int height;
@@ -147,20 +147,20 @@ class PixelMask {
 			return -1;
 		}
 		int index;
-		// The caller's array is changed in place: each vertex is clamped to 0..width-2 and
-		// 0..height-2 before the scan.
+		// The caller's array is changed in place: each vertex is clamped to 0..width-1 and
+		// 0..height-1 before the scan.
 		for (index = 0; index < polygon.GetUpperBound(0) + 1; index++) {
 			if (polygon[index].x < 0) {
 				polygon[index].x = 0;
 			}
-			if (polygon[index].x > width - 2) {
-				polygon[index].x = width - 2;
+			if (polygon[index].x > width - 1) {
+				polygon[index].x = width - 1;
 			}
 			if (polygon[index].y < 0) {
 				polygon[index].y = 0;
 			}
-			if (polygon[index].y > height - 2) {
-				polygon[index].y = height - 2;
+			if (polygon[index].y > height - 1) {
+				polygon[index].y = height - 1;
 			}
 		}
 		int minX;
@@ -288,10 +288,10 @@ class PixelMask {
 				}
 			}
 		}
-		if (minX == width - 1) {
+		if (minX > maxX) {
 			minX = 0;
 		}
-		if (minY == height - 1) {
+		if (minY > maxY) {
 			minY = 0;
 		}
 		PixTwixLib.PixTwix.TRect box;

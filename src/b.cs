@@ -1,0 +1,4 @@
+class b {
+	// A full turn in radians.
+	public const double e = 6.283185307179586;
+}
