@@ -250,7 +250,9 @@ public class PixelMask {
 			radiusY = centerY - rect.Top;
 			for (int x = rect.Left; x < 1 + rect.Right; x++) {
 				for (int y = rect.Top; y < 1 + rect.Bottom; y++) {
-					if ((x - centerX) * (x - centerX) / (radiusX * radiusX) + (y - centerY) * (y - centerY) / (radiusY * radiusY) <= 1d) {
+					// A box one pixel wide or high has radius 0, and its 0/0 gives NaN, which counts
+					// as inside so the box fills as a line.
+					if (!((x - centerX) * (x - centerX) / (radiusX * radiusX) + (y - centerY) * (y - centerY) / (radiusY * radiusY) > 1d)) {
 						if (IsInBounds(x, y)) {
 							pixels[x, y] = true;
 							filled++;
