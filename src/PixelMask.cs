@@ -42,10 +42,10 @@ public class PixelMask {
 		double delta = angle2 - angle1;
 		// The difference is brought into the range from minus half a turn to plus half a turn, so
 		// each edge adds its shortest signed turn.
-		while (delta > 3.141592653589793) {
+		while (delta > Math.PI) {
 			delta -= global::b.e;
 		}
-		while (delta < -3.141592653589793) {
+		while (delta < -Math.PI) {
 			delta += global::b.e;
 		}
 		return delta;
@@ -67,7 +67,7 @@ public class PixelMask {
 		}
 		// The summed turning angle is near zero when the point lies outside and near a full turn
 		// when inside, so half a turn separates the two cases.
-		if (Math.Abs(angleSum) < 3.141592653589793) {
+		if (Math.Abs(angleSum) < Math.PI) {
 			return false;
 		}
 		return true;
