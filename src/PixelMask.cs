@@ -15,7 +15,6 @@ public class PixelMask {
 	/// returns false.
 	/// </summary>
 	public void Free() {
-		pixels = new bool[0, 0];
 		pixels = null;
 	}
 	public void Fill(bool value) {
